@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using EasyMobile;
+
+/// <summary>
+/// One group tile in the collection; myID indexes the description array and the group list.
+/// </summary>
+public class CLBand : MonoBehaviour
+{
+    public CollectionManager cManager;
+
+    public GameObject _Lock;
+    public Image myPhoto;
+    public Text myName;
+    public int myID;
+
+    public void PickMe()
+    {
+        cManager.ShowDetails(myPhoto.sprite, myName.text, myID);
+    }
+
+    public void ClickLock()
+    {
+        // The popup handle is not used; the alert only informs.
+        NativeUI.AlertPopup popup = NativeUI.AlertPopup.Alert("Locked!", "Complete daily missions to unlock");
+    }
+}
