@@ -729,7 +729,7 @@ public class GameShow : MonoBehaviour {
 		// AudioSource is used for every later clip and sound effect.
 		GetComponent<AudioSource>().time = 0f;
 		GetComponent<AudioSource>().pitch = 1f;
-		GetComponent<AudioSource>().loop = true;
+		GetComponent<AudioSource>().loop = false;
 		GetComponent<AudioSource>().Play();
 		_RVNormal.SetActive(true);
 		_RVReverse.SetActive(false);
