@@ -67,7 +67,7 @@ public static class Player
     {
         string[] parts = objectName.Split('#');
         int order = parts.Length > 1 ? int.Parse(parts[1]) : 1;
-        GameObject target = Host.Active().Where(g => g.name == parts[0]).ElementAtOrDefault(order - 1);
+        GameObject target = Host.Objects().Where(g => g.name == parts[0]).ElementAtOrDefault(order - 1);
         if (target == null)
         {
             Console.WriteLine("no active object " + objectName);
@@ -100,14 +100,14 @@ public static class Player
     {
         if (type == typeof(GameObject))
         {
-            return GameObject.Find(arg);
+            return Host.Objects(true).FirstOrDefault(g => g.name == arg);
         }
         return type == typeof(string) ? arg : System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
     }
 
     static void Look()
     {
-        foreach (GameObject g in Host.Active())
+        foreach (GameObject g in Host.Objects())
         {
             Text text = g.GetComponent<Text>();
             Image image = g.GetComponent<Image>();

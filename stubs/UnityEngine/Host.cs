@@ -38,14 +38,14 @@ namespace UnityEngine
         internal static void Add(GameObject gameObject) => all.Add(gameObject);
 
         /// <summary>
-        /// The active objects, in hierarchy order.
+        /// The active objects, or all of them, in hierarchy order.
         /// </summary>
-        public static IEnumerable<GameObject> Active() =>
-            all.Where(g => g.transform.parent == null).ToList().SelectMany(Walk);
+        public static IEnumerable<GameObject> Objects(bool inactiveToo = false) =>
+            all.Where(g => g.transform.parent == null).ToList().SelectMany(g => Walk(g, inactiveToo));
 
-        static IEnumerable<GameObject> Walk(GameObject gameObject) =>
-            gameObject.activeSelf
-                ? new[] { gameObject }.Concat(gameObject.transform.children.ToList().SelectMany(c => Walk(c.gameObject)))
+        static IEnumerable<GameObject> Walk(GameObject gameObject, bool inactiveToo) =>
+            gameObject.activeSelf || inactiveToo
+                ? new[] { gameObject }.Concat(gameObject.transform.children.ToList().SelectMany(c => Walk(c.gameObject, inactiveToo)))
                 : Enumerable.Empty<GameObject>();
 
         /// <summary>

@@ -154,7 +154,7 @@ namespace UnityEngine
         /// The first active object with that name, or at the end of that path.
         /// </summary>
         public static GameObject Find(string name) =>
-            Host.Active().FirstOrDefault(g => g.name == name || g.path.EndsWith("/" + name));
+            Host.Objects().FirstOrDefault(g => g.name == name || g.path.EndsWith("/" + name));
     }
 
     public class Component : Object
