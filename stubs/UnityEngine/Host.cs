@@ -194,7 +194,7 @@ namespace UnityEngine
             }
             else
             {
-                Error("Scene '" + scene + "' couldn't be loaded: it is not one of the host's scenes");
+                Debug.Log("Scene '" + scene + "' couldn't be loaded: it is not one of the host's scenes");
             }
         }
 
