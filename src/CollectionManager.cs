@@ -145,6 +145,7 @@ public class CollectionManager : MonoBehaviour
         sRect.sizeDelta = new Vector2(sRect.sizeDelta.x, yForScoller);
 
         _Loading.SetActive(false);
+        theListWasCreated = true;
         ShowAsProgress();
     }
 
