@@ -114,4 +114,23 @@ public class GameShowTests
         Assert.Contains("ad: interstitial", Do("wait 1"));
         Assert.False(MyUtils.AllGameAreUnlock());
     }
+
+    [Fact]
+    public void QuestionFiveUnlocksTheRestForGood()
+    {
+        GameShow show = OpenShow();
+        for (int q = 0; q < 4; q++)
+        {
+            Assert.False(MyUtils.AllGameAreUnlock());
+            Answer(show, true);
+        }
+        WaitFor(() => Field<bool>(show, "canPickAnswer"));
+        Assert.Equal("QUESTION 5", Any<UnityEngine.UI.Text>("QuestionNumber").text);
+        Assert.True(MyUtils.AllGameAreUnlock());
+
+        Restart();
+        Assert.True(Active("DailyButton"));
+        Assert.DoesNotContain("alert:", Do("tap HomeControl ClickAGroup 0", "wait 1"));
+        Assert.True(Active("Goodies"));
+    }
 }
