@@ -81,7 +81,8 @@ public static class Player
         }
         for (Transform at = target.transform; at != null; at = at.parent)
         {
-            foreach (MonoBehaviour behaviour in at.gameObject.GetComponents<MonoBehaviour>())
+            // A button may call a behaviour, or the object itself (SetActive).
+            foreach (object behaviour in at.gameObject.GetComponents<MonoBehaviour>().Append<object>(at.gameObject))
             {
                 MethodInfo method = behaviour.GetType().GetMethods()
                     .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == (arg == null ? 0 : 1));
