@@ -8,7 +8,7 @@ using static Session;
 public class GamesTests
 {
     /// <summary>
-    /// Answers each question of a timed round as it comes, rightly while right() says so, until
+    /// Answers each question of a timed round as it comes, rightly for the first wrongAfter, until
     /// the end panel shows; returns the number answered rightly.
     /// </summary>
     static int PlayTimedRound(MonoBehaviour game, string answer, Func<int> rightChoice, int wrongAfter = int.MaxValue)

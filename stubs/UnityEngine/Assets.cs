@@ -124,16 +124,13 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Only made: the stand-in's sprites take their size from the texture.
+    /// </summary>
     public struct Rect
     {
-        public float x, y, width, height;
-
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
         }
     }
 

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        public const float step = 1f / 30f;
+        const float step = 1f / 30f;
         public static bool quit;
 
         internal const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
@@ -126,7 +126,7 @@ namespace UnityEngine
 
         public static void AddTween(Func<bool> tween) => tweens.Add(tween);
 
-        public static void Frame()
+        static void Frame()
         {
             frame++;
             Time.time = frame * step;
