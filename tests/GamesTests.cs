@@ -34,7 +34,6 @@ public class GamesTests
     public void EachGameOpensFromHome()
     {
         Start();
-        Unlock();
         var controllers = new[] { "GameSong", "GameSong", "GameGroup", "GameSunbae", "GameSong", "GameReverse", "GameCock" };
         for (int game = 0; game < 7; game++)
         {
@@ -158,7 +157,7 @@ public class GamesTests
     public void EndPanelShowsScoreStarsAndBestAndCreditsAMission()
     {
         Start();
-        Unlock();
+        MyUtils.UnlockCondiMeet();
         Restart();
         int game = Get<DailyMission>("DailyMission").myMissionGameID[0];
         Play(game);

@@ -18,7 +18,7 @@ public class HomeTests
         Assert.Equal(1f, Get<CanvasGroup>("MainMenu").alpha);
         Assert.Contains("alert: Locked! Reach question 5 in Game Show to unlock", Do("tap HomeControl ClickAGroup 0"));
         Assert.False(Active("DailyButton"));
-        Unlock();
+        MyUtils.UnlockCondiMeet();
         Do("tap HomeControl ClickAGroup 1", "wait 1");
         Assert.True(Active("Quests"));
         Assert.False(Active("MainMenu"));
@@ -44,7 +44,7 @@ public class HomeTests
     public void DailyMissionsStartTheirGameAndCountOncePerDay()
     {
         Start();
-        Unlock();
+        MyUtils.UnlockCondiMeet();
         Restart();
         DailyMission missions = Get<DailyMission>("DailyMission");
         int[] ids = missions.myMissionGameID.ToArray();
@@ -87,7 +87,7 @@ public class HomeTests
     public void CollectionShowsTheGroupsByYearUnlockedByProgress()
     {
         Start();
-        Unlock();
+        MyUtils.UnlockCondiMeet();
         MyUtils.UpdateSaveInt(MyCommon._CollectionProgressKey, 3);
         Restart();
         Do("tap HomeControl ClickAGroup 2", "wait 0.5");

@@ -94,8 +94,6 @@ public static class Session
     /// </summary>
     public static int Right(UnityEngine.UI.Text[] texts, string answer) => Array.FindIndex(texts, t => t.text == answer);
 
-    public static void Unlock() => MyUtils.UnlockCondiMeet();
-
     public static void Play(int game) => Do("tap HomeControl ClickPlayAGame " + game, "wait 1");
 
     /// <summary>
