@@ -146,7 +146,7 @@ public static class Scenes
         show.bandBack = Answers("Band", 4, show._GContainers[1], out show.bandAnswers);
         show.songBack = Answers("Song", 4, show._GContainers[2], out show.songAnswers);
         show._RVNormal = Label("Normal", show._GContainers[2]);
-        show._RVReverse = Label("Reversed", show._GContainers[2]);
+        show._RVReverse = Label("Reversed", show._GContainers[2], false);
         show.sbPhoto = Many<Image>("Group", 2, show._GContainers[3]);
         show.sbBacks = Many<Image>("Debut", 3, show._GContainers[3]);
         show.introBack = Answers("Intro", 4, show._GContainers[4], out show.introAnswers);
@@ -225,7 +225,7 @@ public static class Scenes
         game.roundTXT = Add<Text>("Round", game._PlayArea);
         game._ABacks = Answers("Answer", 4, game._PlayArea, out game._ATxts);
         game._SINormal = Label("Normal", game._PlayArea);
-        game._SIReverse = Label("Reversed", game._PlayArea);
+        game._SIReverse = Label("Reversed", game._PlayArea, false);
     }
 
     static void GameCock()

@@ -39,6 +39,9 @@ public class GameShowTests
                 }
                 return Do("tap GameShow UserSubmitCock");
             default:
+                bool reversed = Field<int>(show, "currentRound") / 2 == 6;
+                Assert.Equal(reversed, Active("Reversed"));
+                Assert.NotEqual(reversed, Active("Normal"));
                 return Do("tap GameShow UserAnswerSongVoice " + (Right(show.songAnswers, Field<string>(show, "songCorrectChoice")) + miss) % 4);
         }
     }

@@ -113,6 +113,7 @@ public class GamesTests
         Play(5);
         GameReverse game = Get<GameReverse>("GameReverse");
         Do("tap GameReverse StartTheGame");
+        Assert.False(Active("Reversed"));
         Assert.Contains(" from 9 s at pitch -1", Do("wait 1"));
         Assert.True(Active("Reversed"));
         Do("tap GameReverse UserAnswerSongVoice " + Right(game._ATxts, Field<string>(game, "theCorrectSong")));
