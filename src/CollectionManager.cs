@@ -120,9 +120,8 @@ public class CollectionManager : MonoBehaviour
                     faceNumb++;
                 }
 
-                // The newest year never meets a larger year, so its section keeps the prefab
-                // height and adds nothing to yForScoller.
-                if (year < dbYear[b])
+                // The newest year never meets a larger year, so its section ends at the last entry.
+                if (year < dbYear[b] || b == dbYear.Length - 1)
                 {
                     float mHeight = 230f;
 

@@ -95,6 +95,9 @@ public class HomeTests
         CLYear year = Get<CLYear>("2009");
         Assert.Equal("2009", year.myNumb.text);
         Assert.Equal(770f, year.myRect.sizeDelta.y);
+        CLYear[] years = Host.Objects().Select(g => g.GetComponent<CLYear>()).Where(y => y != null).ToArray();
+        Assert.Equal(230f, years.Last().myRect.sizeDelta.y);
+        Assert.Equal(years.Sum(y => y.myRect.sizeDelta.y), Get<RectTransform>("Years").sizeDelta.y);
         CLBand[] bands = Host.Objects().Select(g => g.GetComponent<CLBand>()).Where(b => b != null).ToArray();
         Assert.Equal(new[] { "Davichi", "Shinee", "2AM", "2PM", "U-Kiss" }, bands.Where(b => b.transform.parent.parent.name == "2008").Select(b => b.myName.text));
         Assert.Equal(39, bands.Length);
