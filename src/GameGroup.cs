@@ -56,6 +56,10 @@ public class GameGroup : MonoBehaviour {
             }
             _PlayArea.SetActive(true);
             yield return new WaitForSeconds(0.2f);
+            // Time may run out during the wait, and then the round is over.
+            if (!imPlaying) {
+                yield break;
+            }
             // This fills theCorrectGroup, which CheckTheAns compares as text against the chosen
             // button.
             List<string> theOpList = MyUtils.OptionsForAQuestion(

@@ -61,6 +61,10 @@ public class GameSong : MonoBehaviour {
             }
             _PlayArea.SetActive(true);
             yield return new WaitForSeconds(0.2f);
+            // Time may run out during the wait, and then the round is over.
+            if (!imPlaying) {
+                yield break;
+            }
             List<string> theOpList = MyUtils.OptionsForAQuestion(
                 songRDA[qCount], theLib, _ABacks.Length, out theCorrectSong); 
             for (int k=0; k<_ABacks.Length; k++) {

@@ -49,6 +49,10 @@ public class GameSunbae : MonoBehaviour {
 			_PlayGroup.SetActive(false);
 			_PlayArea.SetActive (true);
 			yield return new WaitForSeconds (0.2f);
+			// Time may run out during the wait, and then the round is over.
+			if (!imPlaying) {
+				yield break;
+			}
 			sbPhoto [0].sprite = MyCommon.AGroupFromResource (qRDA [qCount]);
 			sbPhoto [1].sprite = MyCommon.AGroupFromResource (qRDA [qCount + 1]);
 			int year1 = MyCommon._AllDebut [qRDA [qCount]];
