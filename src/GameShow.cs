@@ -874,9 +874,9 @@ public class GameShow : MonoBehaviour {
 			dspTime.text = STTimeFromSeconds(Time.time - plTimeStart);
 	}
 	private string STTimeFromSeconds(float dura){
+		// Rounded to whole seconds first, so that 59.6 carries into the minutes and shows as 01:00.
+		dura = Mathf.Floor(dura + 0.5f);
 		float minutes = Mathf.Floor(dura / 60);
-		// seconds keeps its fraction, and "00" rounds it. For example, 59.6 is shown as "60",
-		// which can give a display like 00:60.
 		float seconds = dura % 60;
 		return (minutes.ToString("00") + ":" + seconds.ToString("00"));
 	}
