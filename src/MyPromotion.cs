@@ -109,8 +109,9 @@ public class MyPromotion : MonoBehaviour {
 				yield return _Connection;
 				if (_Connection.error == null && _Connection.bytes != null) {
 					File.WriteAllBytes (thePath, _Connection.bytes);
-					Rect imgRect = new Rect (0f,0f,_Connection.texture.width,_Connection.texture.height);
-					_Photos[a] = Sprite.Create(_Connection.texture,imgRect,new Vector2(0.5f,0.5f));			
+					Texture2D imgTexture = _Connection.texture;
+					Rect imgRect = new Rect (0f,0f,imgTexture.width,imgTexture.height);
+					_Photos[a] = Sprite.Create(imgTexture,imgRect,new Vector2(0.5f,0.5f));			
 				}
 			}
 		}
