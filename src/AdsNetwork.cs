@@ -15,8 +15,13 @@ public class AdsNetwork : MonoBehaviour
 
     void Start()
     {
-        // Subscribed here and never removed, so each instance that starts adds one more handler.
+        // Subscribed here and removed in OnDestroy, so the static event keeps no destroyed instance.
         Advertising.RewardedAdCompleted += WatchedVideoRewarded;
+    }
+
+    void OnDestroy()
+    {
+        Advertising.RewardedAdCompleted -= WatchedVideoRewarded;
     }
 
     public void callShowAd(float del = 0)
