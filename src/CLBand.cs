@@ -22,7 +22,6 @@ public class CLBand : MonoBehaviour
 
     public void ClickLock()
     {
-        // The popup handle is not used; the alert only informs.
-        NativeUI.AlertPopup popup = NativeUI.AlertPopup.Alert("Locked!", "Complete daily missions to unlock");
+        NativeUI.AlertPopup.Alert("Locked!", "Complete daily missions to unlock");
     }
 }

@@ -74,7 +74,7 @@ public class DailyDisplay : MonoBehaviour
         }
         else
         {
-            NativeUI.AlertPopup popup = NativeUI.AlertPopup.Alert("Locked!", "Reach question 5 in Game Show to unlock");            
+            NativeUI.AlertPopup.Alert("Locked!", "Reach question 5 in Game Show to unlock");            
         } 
     }
 

@@ -20,8 +20,8 @@ public class HomeControl : MonoBehaviour {
         // The global objects survive scene loads, so on a return to the home scene they already
         // exist and are looked up by name rather than created again.
         if (!MyCommon._CreatedGlobalOBJ) {
-            GameObject _PARD = CreateGeneralObj(_PRFAd, MyCommon._AdObjectName);
-            GameObject _PPRO = CreateGeneralObj(_PRFPromo, MyCommon._PromoObjectName);
+            CreateGeneralObj(_PRFAd, MyCommon._AdObjectName);
+            CreateGeneralObj(_PRFPromo, MyCommon._PromoObjectName);
             GameObject _PDLY = CreateGeneralObj(_PRFDaily, MyCommon._DailyMissionName);
             dmManager = _PDLY.GetComponent<DailyMission>();
             dmManager.CallInit();
@@ -81,7 +81,7 @@ public class HomeControl : MonoBehaviour {
                 cManager.CallShowTheList();
             }
         } else {
-            NativeUI.AlertPopup _ALT = NativeUI.AlertPopup.Alert("Locked!", "Reach question 5 in Game Show to unlock");
+            NativeUI.AlertPopup.Alert("Locked!", "Reach question 5 in Game Show to unlock");
         }
     }
 
