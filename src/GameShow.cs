@@ -417,8 +417,7 @@ public class GameShow : MonoBehaviour {
 		// Wrong options are taken from every other song in the library, so the library must hold
 		// at least three songs besides the three correct ones.
 		for(int i = 0; i < libSong.Length; i++){
-			bool superpass = aCorrectSong(i, crrIDs);
-			if(!superpass){
+			if(!aCorrectSong(i, crrIDs)){
 				otIDs.Add(i);
 			}
 		}
